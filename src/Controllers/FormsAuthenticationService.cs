@@ -1,0 +1,18 @@
+using System.Web;
+using System.Web.Security;
+
+namespace MyStack.Controllers
+{
+    public class FormsAuthenticationService : IFormsAuthentication
+    {
+        public void SignIn(string userName, bool createPersistentCookie)
+        {
+            FormsAuthentication.SetAuthCookie(userName, false);
+        }
+
+        public void SignOut()
+        {
+            FormsAuthentication.SignOut();
+        }
+    }
+}

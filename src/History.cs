@@ -1,0 +1,8 @@
+using System.Web;
+
+namespace MyStack
+{
+    class History
+    {
+    }
+}

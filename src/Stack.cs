@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+using System.Web;
+
+namespace MyStack
+{
+    class Stack
+    {
+    }
+}
