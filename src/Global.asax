@@ -1,0 +1,1 @@
+<%@ Application Inherits="MyStack.MvcApplication" Language="C#" %>

@@ -1,0 +1,9 @@
+namespace MyStack.Models
+{
+    // What a History entry records
+    public enum Actions
+    {
+        Push,
+        Pop
+    }
+}
