@@ -47,6 +47,12 @@ namespace MyStack.Tests
             return int.Parse(Regex.Match(page, "/" + path + "/(\\d+)").Groups[1].Value);
         }
 
+        // The page's text without its markup, on one line
+        public static string Text(string page)
+        {
+            return Regex.Replace(Regex.Replace(page, "<[^>]*>", ""), "\\s+", " ");
+        }
+
         private static string Read(Task<HttpResponseMessage> request)
         {
             HttpResponseMessage response = request.Result;

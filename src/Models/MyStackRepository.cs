@@ -115,7 +115,7 @@ namespace MyStack.Models
 
             History history = new Models.History();
             history.ActionType = (int)Actions.Push;
-            history.StackId = stackOwnerId;
+            history.StackId = stack.StackId;
             history.UserId = stackOwnerId;
             history.StoryId = newStory.StoryId;
             history.Timestamp = DateTime.Now;
