@@ -38,6 +38,7 @@ namespace MyStack.Tests
         {
             Assert.Contains("<h2>" + s.BobName + "'s stack</h2>", s.Bob.Get("Stack"));
             Assert.Contains("<h2>Log on</h2>", new Browser().Get("Stack"));
+            Assert.Contains("<h2>Log on</h2>", new Browser().Get("Stack/Current"));
         }
 
         [Fact]
@@ -71,6 +72,7 @@ namespace MyStack.Tests
             Assert.Contains("You must specify a title.", s.Bob.Post("Stack/Push", "Title", " ", "Content", "Text"));
             Assert.Contains("Title must be less than 100 characters!", s.Bob.Post("Stack/Push", "Title", new string('x', 101), "Content", "Text"));
             Assert.Contains("You must specify content.", s.Bob.Post("Stack/Push", "Title", "A title", "Content", ""));
+            Assert.Contains("<h2>Log on</h2>", new Browser().Post("Stack/Push", "Title", "A title", "Content", "Text"));
         }
 
         [Fact]

@@ -7,7 +7,7 @@ namespace MyStack.Controllers
     {
         public void SignIn(string userName, bool createPersistentCookie)
         {
-            FormsAuthentication.SetAuthCookie(userName, false);
+            FormsAuthentication.SetAuthCookie(userName, createPersistentCookie);
         }
 
         public void SignOut()

@@ -32,6 +32,8 @@ namespace MyStack.Controllers
             MyStackRepository db = new MyStackRepository();
             if (id == null)
                 id = db.GetUserIdByName(User.Identity.Name);
+            if (id == -1)
+                return RedirectToAction("LogOn", "Account");
 
             StackView sv = db.GetStackViewByUser((int)id);
             return View("Current", sv);
@@ -77,6 +79,8 @@ namespace MyStack.Controllers
         {
             MyStackRepository db = new MyStackRepository();
             int userId = db.GetUserIdByName(User.Identity.Name);
+            if (userId == -1)
+                return RedirectToAction("LogOn", "Account");
             Models.Story story = new Models.Story();
             
             UpdateModel(story);
