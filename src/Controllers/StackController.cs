@@ -66,7 +66,6 @@ namespace MyStack.Controllers
             if (User.Identity.Name == String.Empty)
                 return RedirectToAction("LogOn", "Account");
 
-            MyStackRepository db = new MyStackRepository();
             Models.Story story = new Models.Story();
             return View(story);
         }
@@ -105,7 +104,6 @@ namespace MyStack.Controllers
 
             MyStackRepository db = new MyStackRepository();
             int userId = db.GetUserIdByName(User.Identity.Name);
-            Models.Story story = db.GetStory(storyid);
 
             if (db.GetStoryOwner(storyid) != userId)
                 // User is popping story

@@ -57,7 +57,7 @@ namespace MyStack.Controllers
             MyStackRepository db = new MyStackRepository();
             try
             {
-                Models.Story story = db.GetStory(id);
+                db.GetStory(id);
             }
             catch
             {
